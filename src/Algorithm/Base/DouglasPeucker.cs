@@ -1,0 +1,10 @@
+namespace JALVETEC.Core.Algorithm.Base
+{
+    public class DouglasPeucker
+    {
+        public DouglasPeucker()
+        {
+
+        }
+    }
+}
