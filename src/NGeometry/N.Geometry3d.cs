@@ -4,8 +4,7 @@
  * area and containment, segment intersection, bounding boxes, thinning of close points and
  * exponential falloff fields. Most static helpers build and return new vectors. Instance
  * arithmetic such as Add, Sub, Mult, Div and Normalize changes the vector itself and then returns
- * a separate copy, so a static helper that calls one of these on an argument changes that
- * argument. Polygon, intersection, rotation and angle helpers read only x and y, and either carry
+ * a separate copy; static helpers leave their arguments as they were. Polygon, intersection, rotation and angle helpers read only x and y, and either carry
  * z along or set it to 0. RemoveVecsWithinDis is the only code that reads or writes the per-vector
  * keep flag.
  */
@@ -31,8 +30,8 @@ namespace JALVETEC.Core.NGeometry
         double proZ = 0;
         double alt = 0;
         /// <summary>
-        /// Keep flag for RemoveVecsWithinDis: it is true on every new vector, and that method sets
-        /// it to false when the vector lies too close to an earlier kept one.
+        /// Keep flag for RemoveVecsWithinDis: that method sets it to true on each vector of its list,
+        /// then to false when the vector lies too close to an earlier kept one.
         /// </summary>
         private bool d = true;
 
@@ -63,13 +62,14 @@ namespace JALVETEC.Core.NGeometry
 
 
         /// <summary>
-        /// Negates v's components in place, so the caller's vector is left reversed. It then
+        /// Negates a copy v' of v, so the caller's vector is left as it was. It then
         /// returns strength * (2(v'·n)n - v'), which equals the mirror image v - 2(v·n)n when n has
         /// unit length. Example: v=(1,-1,0) and n=(0,1,0) give v'=(-1,1,0), a dot product of 1 and
         /// the result (1,1,0).
         /// </summary>
         public static NVector3d Reflect(NVector3d v, NVector3d n, double strength = 1.0) {
 
+            v = v.Clone();
             v.x *= -1;
             v.y *= -1;
             v.z *= -1;
@@ -134,7 +134,7 @@ namespace JALVETEC.Core.NGeometry
         /// strength 2 and falloff 0.5 give 2 * e^-0.5 ≈ 1.21.
         /// </summary>
         public static double CalculateFalloff(NVector3d pt, NVector3d attractor, double strength,double falloff) {
-            NVector3d v = attractor.Sub(pt);
+            NVector3d v = Sub(attractor, pt);
             var d = v.Length();
             var s = d * (strength * Math.Exp(-falloff * d * d));
             return s;
@@ -145,10 +145,10 @@ namespace JALVETEC.Core.NGeometry
 		/// offset makes Unitize divide by zero and gives NaN components.
 		/// </summary>
 		public static NVector3d Attractor(NVector3d pt, NVector3d attractor, double strength, double falloff) {
-            NVector3d v= attractor.Sub(pt);
+            NVector3d v= Sub(attractor, pt);
+			var d = v.Length();
 
             v.Unitize();
-			var d = v.Length();
             return  v.Mult(strength * Math.Exp(-falloff * d * d));
 		
 		}
@@ -158,20 +158,23 @@ namespace JALVETEC.Core.NGeometry
         {
             // Same construction as Attractor with the sign flipped, so the result points from the
             // explosion centre toward pt, away from the centre.
-            NVector3d v = Explosion.Sub(pt);
+            NVector3d v = Sub(Explosion, pt);
+            var d = v.Length();
 
             v.Unitize();
-            var d = v.Length();
             return v.Mult(-(strength * Math.Exp(-falloff * d * d)));
 
         }
 
         public static NVector3d Rotor(NVector3d pt, NVector3d rotor, double strength, double falloff)
         {
-            NVector3d v = rotor.Sub(pt);
+            // Same construction as Attractor, with the direction crossed with the z axis, so points
+            // swirl counter-clockwise round the rotor: a point east of it is pushed north.
+            NVector3d v = Sub(rotor, pt);
+            var d = v.Length();
             v.Unitize();
 
-            return Origin();
+            return CrossProduct(v, ZAxis()).Mult(strength * Math.Exp(-falloff * d * d));
 
         }
         /// <summary>
@@ -325,7 +328,7 @@ namespace JALVETEC.Core.NGeometry
         /// </summary>
         public static double GetRotationByWorldCoodinateByTwo(NVector3d v0,NVector3d v1)
         {
-            NVector3d v = v1.Sub(v0);
+            NVector3d v = Sub(v1, v0);
             NVector3d zero = new NVector3d(1, 0, 0);
             if (v.y > 0)
             {
@@ -506,11 +509,12 @@ namespace JALVETEC.Core.NGeometry
         /// Greedy thinning in list order: each point that is still kept marks every later point
         /// closer than tor as dropped, and a dropped point never marks others. With points at x =
         /// 0, 5 and 12 and tor 10, point 0 drops 5, point 5 is skipped, and 12 is 12 away from 0
-        /// and stays, giving 0 and 12. The flags are written onto the input vectors, and the
-        /// returned list holds those same instances.
+        /// and stays, giving 0 and 12. Each call first marks every input vector kept, then writes
+        /// the flags onto them, and the returned list holds those same instances.
         /// </summary>
         public static List<NVector3d> RemoveVecsWithinDis(List<NVector3d> vs,double tor=10 ) {
             List<NVector3d> newVecs = new List<NVector3d>();
+            foreach (var v in vs) v.d = true;
             for (int i = 0; i < vs.Count-1; i++) { 
                 var v0 = vs[i];
                 if (!v0.d) continue;
@@ -566,7 +570,7 @@ namespace JALVETEC.Core.NGeometry
 
         public static NVector3d MidVecGeo(NVector3d p1, NVector3d p2)
         {
-            return new NVector3d(p1.x + p2.x * 0.5, p1.y + p2.y * 0.5, 0);
+            return new NVector3d((p1.x + p2.x) * 0.5, (p1.y + p2.y) * 0.5, 0);
         }
         /// <summary>
         /// Parametric segment test in xy. s is the cross product of the two directions and is 0 for
@@ -1062,7 +1066,7 @@ namespace JALVETEC.Core.NGeometry
 
         public string ToJSON()
         {
-            return ("");
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{{\"x\": {0}, \"y\": {1}, \"z\": {2}}}", x, y, z);
         }
 
 
@@ -1071,10 +1075,8 @@ namespace JALVETEC.Core.NGeometry
      * Returns a string representation of a vector.
      * @returns {String} a vector as a string in the format
      */
-        public new String ToString()
+        public override String ToString()
         {
-            // Declared with new rather than override, so it is used only when called through an
-            // NVector3d reference; calls through object get the default text.
             var str = "x: " + x.ToString() + " , y: " + y.ToString() + ", z: " + z.ToString();
             return str;
         }
