@@ -31,7 +31,7 @@ namespace JALVETEC.Core.NData
             int[] count = new int[numBin];
             foreach (double e in d)
             {
-                int binNum = Remap( e, min, max - 1, 0, numBin - 1);
+                int binNum = Remap( e, min, max, 0, numBin - 1);
                 count[binNum] += 1;
             }
 

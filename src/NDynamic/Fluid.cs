@@ -68,7 +68,6 @@ namespace JALVETEC.Core.NDynamic
             dt0x = dt * (N - 2);
             dt0y = dt * (N - 2);
 
-            double _N = N - 2;
             double _X, _Y;
             int ig, jg;
             for (jg = 1, _Y = 1; jg < yn - 1; ++jg, ++_Y)
@@ -81,15 +80,15 @@ namespace JALVETEC.Core.NDynamic
                     _Y = jg - y;
                     if (_X < 0.5)
                         _X = 0.5;
-                    if (_X > _N + 0.5)
-                        _X = _N + 0.5;
+                    if (_X > xn - 2 + 0.5)
+                        _X = xn - 2 + 0.5;
                     i0 = (int)(Math.Floor(_X));
                     i1 = i0 + 1;
 
                     if (_Y < 0.5)
                         _Y = 0.5;
-                    if (_Y > _N + 0.5)
-                        _Y = _N + 0.5;
+                    if (_Y > yn - 2 + 0.5)
+                        _Y = yn - 2 + 0.5;
                     j0 = (int)(Math.Floor(_Y));
                     j1 = j0 + 1;
                     t1 = _X - i0;

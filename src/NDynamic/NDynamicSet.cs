@@ -35,6 +35,10 @@ namespace JALVETEC.Core.NDynamic
                         }
                         break;
 
+                    case TYPE.particleLine:
+                        InitParticleLine(rx, new NVector3d(x0, y0, z), new NVector3d(x1, y1, z));
+                        break;
+
                     case TYPE.thread:
                         for (int i = 0; i < rx; i++)
                         {

@@ -586,7 +586,7 @@ namespace JALVETEC.Core.NUtility.NMath
 
             for (int i = 0; i < arr.Length; i++)
             {
-                shuffeledArr[i] = arr[rnd.Next(0, arr.Length)];
+                shuffeledArr[i] = arr[i];
             }
 
             return shuffeledArr;
@@ -607,7 +607,7 @@ namespace JALVETEC.Core.NUtility.NMath
 
             for (int i = 0; i < arr.Count; i++)
             {
-                shuffeledArr.Add(arr[rnd.Next(0, arr.Count)]);
+                shuffeledArr.Add(arr[i]);
             }
 
             return shuffeledArr;
