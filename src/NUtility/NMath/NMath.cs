@@ -12,13 +12,13 @@ namespace JALVETEC.Core.NUtility.NMath
         /* Radians to Degrees and Degrees to Radians */
         public static double Radians(double degrees)
         {
-            double num = degrees * 0.017453292519943278;
+            double num = degrees * 0.017453292519943295;
             return num;
         }
 
         public static double Degrees(double radians)
         {
-            double num = radians * 57.29577951308238;
+            double num = radians * 57.29577951308232;
             return num;
         }
 
