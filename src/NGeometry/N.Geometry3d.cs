@@ -4,9 +4,9 @@
  * area and containment, segment intersection, bounding boxes, thinning of close points and
  * exponential falloff fields. Most static helpers build and return new vectors. Instance
  * arithmetic such as Add, Sub, Mult, Div and Normalize changes the vector itself and then returns
- * a separate copy; static helpers leave their arguments as they were. Polygon, intersection, rotation and angle helpers read only x and y, and either carry
- * z along or set it to 0. RemoveVecsWithinDis is the only code that reads or writes the per-vector
- * keep flag.
+ * a separate copy; static helpers leave their arguments as they were. Polygon, intersection,
+ * rotation and angle helpers read only x and y, and either carry z along or set it to 0.
+ * RemoveVecsWithinDis is the only code that reads or writes the per-vector keep flag.
  */
 using System;
 using System.Collections.Generic;
