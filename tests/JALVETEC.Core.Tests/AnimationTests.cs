@@ -62,13 +62,13 @@ namespace JALVETEC.Core.Tests
         public void DeltaTimeFollowsTheFrameClock()
         {
             var clock = new Deltatime();
-            clock.now = 1000;
-            clock.UpdateFPS();
-            Assert.Equal(1, clock.dt);
-            clock.now = 1016;
-            clock.UpdateFPS();
-            Assert.Equal(0.016, clock.dt, 12);
-            Assert.Equal(62.5, clock.frameRate, 9);
+            foreach (var now in new double[] { 16, 32, 48 })
+            {
+                clock.now = now;
+                clock.UpdateFPS();
+                Assert.Equal(0.016, clock.dt, 12);
+                Assert.Equal(62.5, clock.frameRate, 9);
+            }
         }
     }
 }

@@ -18,7 +18,7 @@ namespace JALVETEC.Core.NUtility.animation
         {
             msLoop = now - last;
             last = now;
-            delta += Math.Min(1, msLoop / 1000);
+            delta = Math.Min(1, msLoop / 1000);
 
             // Make sure we don't deviate from real time.
             if (delta > frameRate)
