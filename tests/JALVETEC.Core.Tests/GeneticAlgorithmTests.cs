@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using JALVETEC.Core.Algorithm.GeneticAlgorithm;
 using Xunit;
@@ -32,6 +33,15 @@ namespace JALVETEC.Core.Tests
             var area = new GANumberWrapper.GANumber(2);
             var q = area.Evloution(GANumberWrapper.costFunction1);
             Assert.InRange(GANumberWrapper.compute(q), 498, 502);
+
+            var parents = new List<GANumberWrapper.Param> { new GANumberWrapper.Param(2), new GANumberWrapper.Param(2) };
+            parents[0].param = new List<double> { 1, 2 };
+            parents[1].param = new List<double> { 3, 4 };
+            foreach (var child in area.ComputeReproductions(parents, 5))
+            {
+                Assert.Contains(child.param[0], new[] { 1.0, 3.0 });
+                Assert.Contains(child.param[1], new[] { 2.0, 4.0 });
+            }
         }
     }
 }

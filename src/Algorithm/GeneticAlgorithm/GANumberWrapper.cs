@@ -207,11 +207,11 @@ namespace JALVETEC.Core.Algorithm.GeneticAlgorithm
                 {
                     if (GANumberWrapper.GANumber.rnd.NextDouble() < 0.499)
                     {
-                        newParam.param[i] += individual1.param[i];
+                        newParam.param[i] = individual1.param[i];
                     }
                     else
                     {
-                        newParam.param[i] += individual2.param[i];
+                        newParam.param[i] = individual2.param[i];
                     }
                 }
 
