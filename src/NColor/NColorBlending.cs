@@ -99,7 +99,7 @@ namespace JALVETEC.Core.NColor
         }
         public static double Multiply(double vA, double vB, double blend)
         {
-            return vA*(1-blend) + blend * (vA * vB) * (0.5);
+            return vA*(1-blend) + blend * (vA * vB);
         }
         public static double Screen(double vA, double vB, double blend)
         {
@@ -189,12 +189,12 @@ namespace JALVETEC.Core.NColor
         }
         /* @params v : blend
          * @return
-        COLOR BURN  = 1-(1-A)/B
+        COLOR BURN  = 1-(1-A)/B, and 1 where A = 1
         A : target color, B : blend color
         */
         public static double ColorBurn(double vA, double vB, double blend)
         {
-            return vA * (1 - blend) + blend * (1-((1-vA)/vB));
+            return vA * (1 - blend) + blend * (vA == 1 ? 1 : 1-((1-vA)/vB));
         }
         /* @params v : blend
          * @return
@@ -207,12 +207,12 @@ namespace JALVETEC.Core.NColor
         }
         /* @params v : blend
          * @return
-        COLOR DODGE  = A/(1-B)
+        COLOR DODGE  = A/(1-B), and 0 where A = 0
         A : target color, B : blend color
         */
         public static double ColorDodge(double vA, double vB, double blend)
         {
-            return vA * (1 - blend) + blend * (vA / (1 - vB));
+            return vA * (1 - blend) + blend * (vA == 0 ? 0 : vA / (1 - vB));
         }
         /* @params v : blend
          * @return

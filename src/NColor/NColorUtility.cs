@@ -201,7 +201,7 @@ namespace JALVETEC.Core.NColor
         
         public static List<List<double>> InterpolateColors(List<double> rgb0, List<double> rgb1, int steps)
         {
-            double factorStep = 1.0 / (steps-1);
+            double factorStep = steps > 1 ? 1.0 / (steps-1) : 0;
             List<List<double>> returnList = new List<List<double>>();
             for (int i = 0; i < steps; i++)
             {

@@ -75,6 +75,9 @@ namespace JALVETEC.Core.Tests
             Assert.Equal(0.2, NColorBlending.Darken(0.2, 0.8, 1), 9);
             Assert.Equal(0.2, NColorBlending.Darken(0.8, 0.2, 1), 9);
             Assert.Equal(0.35, NColorBlending.Blend(0.2, 0.8, 0.25), 9);
+            Assert.Equal(1, NColorBlending.Multiply(1, 1, 1));
+            Assert.Equal(1, NColorBlending.ColorBurn(1, 0, 1));
+            Assert.Equal(0, NColorBlending.ColorDodge(0, 1, 1));
 
             using var white = Image(1, 1, Color.White);
             using var added = NColorBlending.GetBlendingImgs(white, white, MODE.LINEAR_DODGE, 1);

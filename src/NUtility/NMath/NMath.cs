@@ -646,7 +646,7 @@ namespace JALVETEC.Core.NUtility.NMath
         }
         public static double Multiply(double vA, double vB, double blend)
         {
-            return vA * (1 - blend) + blend * (vA * vB) * .5;
+            return vA * (1 - blend) + blend * (vA * vB);
         }
         public static double Screen(double vA, double vB, double blend)
         {
