@@ -9,7 +9,7 @@ namespace JALVETEC.Core.NDynamic
         static void diffuse(double b, List<double> x, List<double> x0, double diff, double dt, int N, int xn, int yn, int iter, List<List<int>> ids)
         {
             double a = dt * diff * (N - 2) * (N - 2);
-            lin_solve(b, x, x0, a, 1 + 6 * a, N, xn, yn, iter, ids);
+            lin_solve(b, x, x0, a, 1 + 4 * a, N, xn, yn, iter, ids);
         }
 
         static void lin_solve(double b, List<double> x, List<double> x0, double a, double c, int N, int xn, int yn, int iter, List<List<int>> ids)
@@ -124,7 +124,7 @@ namespace JALVETEC.Core.NDynamic
 
             set_bnd(0, div, N, xn, yn, ids);
             set_bnd(0, p, N, xn, yn, ids);
-            lin_solve(0, p, div, 1, 6, N, xn, yn, iter, ids);
+            lin_solve(0, p, div, 1, 4, N, xn, yn, iter, ids);
 
             for (int j = 1; j < yn - 1; j++)
             {

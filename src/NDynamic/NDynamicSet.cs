@@ -248,6 +248,7 @@ namespace JALVETEC.Core.NDynamic
                 double dx;
                 dx = 1.0 / ( rx - 1);
                 int start = nodes.Count;
+                int edgeStart = edges.Count;
                 for (int i = 0; i < rx; i++)
                 {
                     NVector3d p = p0.Clone(); p.x = p0.x + (p1.x - p0.x) * i * dx;
@@ -295,15 +296,15 @@ namespace JALVETEC.Core.NDynamic
                     }
                 }
 
-                foreach (var e in edges)
+                foreach (var e in edges.GetRange(edgeStart, edges.Count - edgeStart))
                 {
                     e.springConstant = 2;
                 }
 
-                nodes[0].Fixed = true;
-                nodes[1].Fixed = true;
-                nodes[2].Fixed = true;
-                nodes[3].Fixed = true;
+                nodes[start + 0].Fixed = true;
+                nodes[start + 1].Fixed = true;
+                nodes[start + 2].Fixed = true;
+                nodes[start + 3].Fixed = true;
             }
 
             public void Clear()

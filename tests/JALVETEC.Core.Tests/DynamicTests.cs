@@ -22,8 +22,8 @@ namespace JALVETEC.Core.Tests
             fluid.step();
 
             Assert.True(fluid.density[source] < 50);
-            Assert.Equal(source - 1, fluid.density.IndexOf(fluid.density.Max()));
-            Assert.InRange(fluid.density.Sum(), before * 0.9, before);
+            Assert.Equal(source - 1 - fluid.xn, fluid.density.IndexOf(fluid.density.Max()));
+            Assert.InRange(fluid.density.Sum(), before * 0.85, before);
             Assert.NotEqual(0, fluid.Vy[source]);
         }
 
@@ -36,6 +36,27 @@ namespace JALVETEC.Core.Tests
             fluid.setParam(0, 0, 0);
             fluid.step();
             Assert.Equal(100.01, fluid.density[30 + 15 * fluid.xn], 9);
+        }
+
+        [Fact]
+        public void FluidStepKeepsAUniformDensityAndProjectsOutDivergence()
+        {
+            var fluid = new FulidSystem.Fluid();
+            fluid.step();
+            Assert.Equal(0.01, fluid.density[30 + 15 * fluid.xn], 9);
+
+            double Divergence() => Enumerable.Range(2, 26).Sum(j => Enumerable.Range(2, 56).Sum(i =>
+                Math.Pow(fluid.Vx[i + 1 + j * 60] - fluid.Vx[i - 1 + j * 60] + fluid.Vy[i + (j + 1) * 60] - fluid.Vy[i + (j - 1) * 60], 2)));
+            for (int j = 1; j < 29; j++)
+                for (int i = 1; i < 59; i++)
+                {
+                    double g = Math.Exp(-((i - 30) * (i - 30) + (j - 15) * (j - 15)) / 25.0) * 0.01;
+                    fluid.addVelocity(i, j, (i - 30) * g, (j - 15) * g);
+                }
+            double before = Divergence();
+            fluid.setParam(0.0005, 0, 0);
+            fluid.step();
+            Assert.True(Divergence() < before * 0.1);
         }
 
         [Theory]
@@ -94,6 +115,12 @@ namespace JALVETEC.Core.Tests
             Assert.Equal((2.0, 0.0, 1.0), (g.nodes[11].p.x, g.nodes[11].p.y, g.nodes[11].p.z));
             Assert.All(g.edges, e => Assert.Equal(2, e.springConstant));
             Assert.Equal(4, g.nodes.Count(n => n.Fixed));
+
+            g.Clear();
+            g.InitThread(3, new NVector3d(0, 0, 0), new NVector3d(2, 0, 0));
+            g.InitTruss(2, new NVector3d(0, 0, 0), new NVector3d(1, 1, 1));
+            Assert.Equal(new[] { 3, 4, 5, 6 }, Enumerable.Range(0, g.nodes.Count).Where(i => g.nodes[i].Fixed));
+            Assert.Equal(new[] { 0.8, 0.8, 2 }, g.edges.Take(3).Select(e => e.springConstant));
 
             g.Clear();
             Assert.Empty(g.nodes);
