@@ -12,8 +12,8 @@ namespace JALVETEC.Core.NIO
         private static string[] GetDataFromCSVURL(string url)
         {
             var webRequest = (HttpWebRequest)WebRequest.Create(url);
-            var response = (HttpWebResponse)webRequest.GetResponse();
-            var reader = new StreamReader(response.GetResponseStream());
+            using var response = (HttpWebResponse)webRequest.GetResponse();
+            using var reader = new StreamReader(response.GetResponseStream());
             var allText = reader.ReadToEnd();
 
             return allText.Split('\n');
@@ -46,7 +46,7 @@ namespace JALVETEC.Core.NIO
                 if (i > 2)
                 {
                     string[] parse = lines[i].Split(',');
-                    for (int j = 0; j < parse.Length; j++)
+                    for (int j = 0; j < parse.Length && j < result.Count; j++)
                     {
                         result[j].Add(parse[j]);
                     }

@@ -23,11 +23,11 @@ namespace JALVETEC.Core.Tests
             string path = Path.GetTempFileName();
             try
             {
-                File.WriteAllLines(path, new[] { "name,value", "# unit", "# note", "a,1", "b,2" });
-                Assert.Equal(5, CSV.GetCSV(path).Length);
+                File.WriteAllLines(path, new[] { "name,value", "# unit", "# note", "a,1", "b,2,", "c,3" });
+                Assert.Equal(6, CSV.GetCSV(path).Length);
                 var columns = CSV.GetListFromCSV(path);
-                Assert.Equal(new List<string> { "name", "a", "b" }, columns[0]);
-                Assert.Equal(new List<string> { "value", "1", "2" }, columns[1]);
+                Assert.Equal(new List<string> { "name", "a", "b", "c" }, columns[0]);
+                Assert.Equal(new List<string> { "value", "1", "2", "3" }, columns[1]);
             }
             finally
             {
