@@ -15,7 +15,7 @@ namespace JALVETEC.Core.Tests
             {
                 NM.linear, NM.EaseInQuad, NM.EaseOutQuad, NM.EaseInOutQuad, NM.EaseInCubic, NM.EaseOutCubic,
                 NM.EaseInOutCubic, NM.EaseInQuart, NM.EaseOutQuart, NM.EaseInOutQuart, NM.EaseInQuint,
-                NM.EaseOutQuint, NM.EaseInOutQuint, NM.easeInSine, NM.easeOutSine, NM.easeInOutSine,
+                NM.EaseOutQuint, NM.EaseInOutQuint, NM.EaseInElastic, NM.EaseOutElastic, NM.easeInSine, NM.easeOutSine, NM.easeInOutSine,
                 NM.easeInQuad, NM.easeOutQuad, NM.easeInOutQuad, NM.easeInCubic, NM.easeOutCubic,
                 NM.easeInOutCubic, NM.easeInQuart, NM.easeOutQuart, NM.easeInOutQuart, NM.easeInQuint,
                 NM.easeOutQuint, NM.easeInOutQuint, NM.easeInExpo, NM.easeOutExpo, NM.easeInOutExpo,

@@ -104,8 +104,8 @@ namespace JALVETEC.Core.NUtility.NMath
         public static List<double> GetDomain(List<double> doubleList)
         {
             List<double> result = new List<double>();
-            double min = 100000000;
-            double max = -100000000;
+            double min = Double.MaxValue;
+            double max = Double.MinValue;
             foreach (double ff in doubleList)
             {
                 if (min > ff)
@@ -125,8 +125,8 @@ namespace JALVETEC.Core.NUtility.NMath
         public static List<float> GetDomain(List<float> doubleList)
         {
             List<float> result = new List<float>();
-            float min = 1000000000f;
-            float max = -100000000;
+            float min = float.MaxValue;
+            float max = float.MinValue;
             foreach (float ff in doubleList)
             {
                 if (min > ff)

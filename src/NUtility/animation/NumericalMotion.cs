@@ -131,7 +131,7 @@ namespace JALVETEC.Core.NUtility.animation
         // elastic bounce effect at the beginning 
         public static double EaseInElastic(double t)
         {
-            
+            if (t == 0 || t == 1) return t;
             return (.04 - .04 / t) * Math.Sin(25 * t) + 1;
         }
 
@@ -139,7 +139,7 @@ namespace JALVETEC.Core.NUtility.animation
         // elastic bounce effect at the ending 
         public static double EaseOutElastic(double t)
         {
-            
+            if (t == 0 || t == 1) return t;
             return (.04 * t)/(--t) * Math.Sin(25 * t);
         }
 
@@ -148,7 +148,7 @@ namespace JALVETEC.Core.NUtility.animation
         public static double EaseInOutElastic(double t)
         {
            
-            return (t -= .5) < 0 ? (.01 + .01 / t) * Math.Sin(50 * t) : (.02 - .01 / t) * Math.Sin(50 * t) + 1;
+            return (t -= .5) < 0 ? (.02 + .01 / t) * Math.Sin(50 * t) : (.02 - .01 / t) * Math.Sin(50 * t) + 1;
         }
         //
         // 
