@@ -33,7 +33,7 @@ namespace JALVETEC.Core.NGeometry
         /// Keep flag for RemoveVecsWithinDis: that method sets it to true on each vector of its list,
         /// then to false when the vector lies too close to an earlier kept one.
         /// </summary>
-        private bool d = true;
+        private bool keep = true;
 
         /// <summary>
         /// Even-odd ray test in the xy plane. It walks each edge (j, i) of the closed polygon,
@@ -318,8 +318,8 @@ namespace JALVETEC.Core.NGeometry
         /// </summary>
         public static double GetRotationByWorldCoodinate(NVector3d v)
         {
-            NVector3d zero = new NVector3d(1, 0, 0);
-            return GetAngleByTwoVectors(zero, v);
+            NVector3d xAxis = new NVector3d(1, 0, 0);
+            return GetAngleByTwoVectors(xAxis, v);
         }
         /// <summary>
         /// Signed angle in degrees of the direction v0→v1 against +x. The sign is flipped when that
@@ -329,14 +329,14 @@ namespace JALVETEC.Core.NGeometry
         public static double GetRotationByWorldCoodinateByTwo(NVector3d v0,NVector3d v1)
         {
             NVector3d v = Sub(v1, v0);
-            NVector3d zero = new NVector3d(1, 0, 0);
+            NVector3d xAxis = new NVector3d(1, 0, 0);
             if (v.y > 0)
             {
-                return GetAngleByTwoVectors(zero, v) * -1;
+                return GetAngleByTwoVectors(xAxis, v) * -1;
             }
             else
             {
-                return GetAngleByTwoVectors(zero, v);
+                return GetAngleByTwoVectors(xAxis, v);
             }
             
         }
@@ -514,20 +514,20 @@ namespace JALVETEC.Core.NGeometry
         /// </summary>
         public static List<NVector3d> RemoveVecsWithinDis(List<NVector3d> vs,double tor=10 ) {
             List<NVector3d> newVecs = new List<NVector3d>();
-            foreach (var v in vs) v.d = true;
+            foreach (var v in vs) v.keep = true;
             for (int i = 0; i < vs.Count-1; i++) { 
                 var v0 = vs[i];
-                if (!v0.d) continue;
+                if (!v0.keep) continue;
 
                 for (int j = i+1; j < vs.Count; j++) {
                     if (Distance(v0, vs[j]) < tor) {
-                        vs[j].d = false;
+                        vs[j].keep = false;
                     }
                 }
             }
             for (int i = 0; i < vs.Count; i++)
             {
-                if (vs[i].d) {
+                if (vs[i].keep) {
                     newVecs.Add(vs[i]);
                 }
             }
