@@ -136,8 +136,7 @@ namespace JALVETEC.Core.NGeometry
         public static double CalculateFalloff(NVector3d pt, NVector3d attractor, double strength,double falloff) {
             NVector3d v = Sub(attractor, pt);
             var d = v.Length();
-            var s = d * (strength * Math.Exp(-falloff * d * d));
-            return s;
+            return d * (strength * Math.Exp(-falloff * d * d));
         }
 
 		/// <summary>
@@ -540,12 +539,9 @@ namespace JALVETEC.Core.NGeometry
         /// </summary>
         public static bool IsInsideOfVecsWtihVecs(List<NVector3d> vs, List<NVector3d> vecs)
         {
-            bool b = true;
-
-            for (int i = 0, j = vs.Count - 1; i < vs.Count; j = i++)
+            for (int i = 0; i < vs.Count; i++)
             {
-                b=IsInsideOfVecs(vs[i], vecs);
-                if (!b) return false;
+                if (!IsInsideOfVecs(vs[i], vecs)) return false;
             }
 
             return true;
@@ -1050,8 +1046,7 @@ namespace JALVETEC.Core.NGeometry
         public double GetAngle()
         {
 
-            double angle = Math.Atan2(y, x);
-            return angle;
+            return Math.Atan2(y, x);
         }
 
         /// <summary>
@@ -1077,8 +1072,7 @@ namespace JALVETEC.Core.NGeometry
      */
         public override String ToString()
         {
-            var str = "x: " + x.ToString() + " , y: " + y.ToString() + ", z: " + z.ToString();
-            return str;
+            return "x: " + x.ToString() + " , y: " + y.ToString() + ", z: " + z.ToString();
         }
 
 
