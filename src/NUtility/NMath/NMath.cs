@@ -12,14 +12,12 @@ namespace JALVETEC.Core.NUtility.NMath
         /* Radians to Degrees and Degrees to Radians */
         public static double Radians(double degrees)
         {
-            double num = degrees * 0.017453292519943295;
-            return num;
+            return degrees * 0.017453292519943295;
         }
 
         public static double Degrees(double radians)
         {
-            double num = radians * 57.29577951308232;
-            return num;
+            return radians * 57.29577951308232;
         }
 
         /* Shuffle list */
@@ -42,8 +40,7 @@ namespace JALVETEC.Core.NUtility.NMath
         {
             List<KeyValuePair<T, int>> sortData = data.Select((x, i) => new KeyValuePair<T, int>(x, i)).OrderBy(x => x.Key).ToList();
             // Index of data after sorted ascending order
-            List<int> indexData = sortData.Select(x => x.Value).ToList();
-            return indexData;
+            return sortData.Select(x => x.Value).ToList();
         }
 
         /// <summary>
@@ -91,14 +88,12 @@ namespace JALVETEC.Core.NUtility.NMath
 
         public static double Remap(double CValue, double OldMin, double OldMax, double NewMin, double NewMax)
         {
-            Double result = ((CValue - OldMin) * (NewMax - NewMin) / (OldMax - OldMin) + NewMin);
-            return result;
+            return ((CValue - OldMin) * (NewMax - NewMin) / (OldMax - OldMin) + NewMin);
         }
 
         public static float Remap(float CValue, float OldMin, float OldMax, float NewMin, float NewMax)
         {
-            float result = ((CValue - OldMin) * (NewMax - NewMin) / (OldMax - OldMin) + NewMin);
-            return result;
+            return ((CValue - OldMin) * (NewMax - NewMin) / (OldMax - OldMin) + NewMin);
         }
 
         public static List<double> GetDomain(List<double> doubleList)
@@ -213,16 +208,14 @@ namespace JALVETEC.Core.NUtility.NMath
             List<int> result = new List<int>();
             foreach (int cv in CValue)
             {
-                int newC_Value = ((cv - OldMin) * (NewMax - NewMin) / (OldMax - OldMin) + NewMin);
-                result.Add(newC_Value);
+                result.Add((cv - OldMin) * (NewMax - NewMin) / (OldMax - OldMin) + NewMin);
                
             }
             return result;
         }
         public static int Remap(int CValue, int OldMin, int OldMax, int NewMin, int NewMax)
         {
-            int result = ((CValue - OldMin) * (NewMax - NewMin) / (OldMax - OldMin) + NewMin);
-            return result;
+            return ((CValue - OldMin) * (NewMax - NewMin) / (OldMax - OldMin) + NewMin);
         }
 
         private int Remap(int newMin, int newMax, double oldMin, double oldMax, double v)
@@ -311,11 +304,11 @@ namespace JALVETEC.Core.NUtility.NMath
             {
                 if (min > ff)
                 {
-                    min = (double)ff;
+                    min = ff;
                 }
                 if (max < ff)
                 {
-                    max = (double)ff;
+                    max = ff;
                 }
             }
             result.Add(min);
@@ -364,14 +357,14 @@ namespace JALVETEC.Core.NUtility.NMath
         public static List<double> GetInterpolatedArray(List<double> data, int fitCount)
         {
             List<double> newData = new List<double>();
-            double springFactor = (double)(data.Count - 1) / (double)(fitCount - 1);
+            double springFactor = (double)(data.Count - 1) / (fitCount - 1);
             newData.Add(data[0]); // for new allocation
             for (int i = 1; i < fitCount - 1; i++)
             {
-                double tmp = (double)i * springFactor;
+                double tmp = i * springFactor;
                 int before = (int)Math.Floor(tmp);
                 int after = (int)Math.Ceiling(tmp);
-                    double atPoint = tmp - (double)before;
+                    double atPoint = tmp - before;
                 newData.Add(LinearInterpolate(data[before], data[after], atPoint));
             }
             newData.Add(data[data.Count - 1]); // for new allocation
@@ -382,39 +375,33 @@ namespace JALVETEC.Core.NUtility.NMath
          */
         public static double RemapLongToSurface(double CValue, double min, double max)
         {
-            Double result = ((CValue - (-180)) * (max - min) / (360) + min);
-            return result;
+            return ((CValue - (-180)) * (max - min) / (360) + min);
         }
 
         public static double RemapLatToSurface(double CValue, double min, double max)
         {
-            Double result = ((CValue - (-90)) * (max - min) / (180) + min);
-            return result;
+            return ((CValue - (-90)) * (max - min) / (180) + min);
         }
 
         public static double RemapLongToSurfaceNormal(double CValue)
         {
-            Double result = ((CValue - (-180)) * (1) / (360) );
-            return result;
+            return ((CValue - (-180)) * (1) / (360) );
         }
 
         public static double RemapLatToSurfaceNormal(double CValue)
         {
-            Double result = ((CValue - (-90)) * (1) / (180));
-            return result;
+            return ((CValue - (-90)) * (1) / (180));
         }
 
 
         public static double RemapLong(double CValue)
         {
-            Double result = ((CValue + 180) * (Math.PI) * 2 / (360)) * -1;
-            return result;
+            return ((CValue + 180) * (Math.PI) * 2 / (360)) * -1;
         }
 
         public static double RemapLat(double CValue)
         {
-            Double result = ((CValue + 90) * (Math.PI) / (180));
-            return result;
+            return ((CValue + 90) * (Math.PI) / (180));
         }
 
         /// <summary>
@@ -620,8 +607,7 @@ namespace JALVETEC.Core.NUtility.NMath
         public static Random rnd = new Random();
         public int GetUVfromNumberByRoot(int num)
         {
-            int squreLocator = (int)Math.Ceiling(Math.Sqrt(num));
-            return squreLocator;
+            return (int)Math.Ceiling(Math.Sqrt(num));
         }
 
        
