@@ -79,8 +79,7 @@ namespace JALVETEC.Core.Algorithm.GeneticAlgorithm
             public static List<int> GetIndexAscending(List<double> data)
             {
                 List<KeyValuePair<double, int>> lst = data.Select((x, i) => new KeyValuePair<double, int>(x, i)).OrderBy(x => x.Key).ToList();
-                List<int> inds = lst.Select(x => x.Value).ToList();
-                return inds;
+                return lst.Select(x => x.Value).ToList();
             }
             public List<string> history = new List<string>();
             public List<double> historyScore = new List<double>();
@@ -104,7 +103,7 @@ namespace JALVETEC.Core.Algorithm.GeneticAlgorithm
 
                 for (int i = 0; i < numGeneration; i++)
                 {
-                    List<double> outScoreOrdered = new List<double>();
+                    List<double> outScoreOrdered;
                     List<Param> sorted = ComputeFitness(population, costFunction, out outScoreOrdered);
 
                     if(outScoreOrdered[0] > 0.98)
@@ -114,11 +113,11 @@ namespace JALVETEC.Core.Algorithm.GeneticAlgorithm
                         return sorted[0];
                     }
 
-                    List<Param> std = Selection(sorted, best_sample, lucky_few);
-                    List<Param> reprodua = ComputeReproductions(std, n_child);
+                    List<Param> population_next = Selection(sorted, best_sample, lucky_few);
+                    List<Param> population_children = ComputeReproductions(population_next, n_child);
 
-                    List<Param> mutaion = ComputeMutations(reprodua, chance_of_mutation);
-                    population = mutaion;
+                    List<Param> population_mutation = ComputeMutations(population_children, chance_of_mutation);
+                    population = population_mutation;
                     history.Add(i.ToString() + " Iter," + sorted[0].toString() + ", Score: " + outScoreOrdered[0].ToString());
                     historyScore.Add(outScoreOrdered[0]);
                 }
@@ -181,9 +180,9 @@ namespace JALVETEC.Core.Algorithm.GeneticAlgorithm
                 return next_generation;
             }
 
-            private double Fitness(Param password, computeCostDelegate costFunction)
+            private double Fitness(Param param, computeCostDelegate costFunction)
             {
-                return costFunction(password);
+                return costFunction(param);
             }
 
             public List<Param> ComputeReproductions(List<Param> parents, int n_child)
