@@ -247,16 +247,6 @@ namespace JALVETEC.Core.NDynamic
 
             public void step()
             {
-                double visc = this.visc;
-                double diff = this.diff;
-                double dt = this.dt;
-                List<double> Vx = this.Vx;
-                List<double> Vy = this.Vy;
-                List<double> Vx0 = this.Vx0;
-                List<double> Vy0 = this.Vy0;
-                List<double> s = this.s;
-                List<double> density = this.density;
-
                 diffuse(1, Vx0, Vx, visc, dt, N, xn, yn, iter, cellFixed);
                 diffuse(2, Vy0, Vy, visc, dt, N, xn, yn, iter, cellFixed);
 

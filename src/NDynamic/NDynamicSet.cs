@@ -21,8 +21,8 @@ namespace JALVETEC.Core.NDynamic
             {
                 Random rnd;
                 double dx, dy;
-                dx = (x1- x0) / (double)(rx - 1);
-                dy = (y1 - y0) / (double)(ry - 1);
+                dx = (x1- x0) / (rx - 1);
+                dy = (y1 - y0) / (ry - 1);
                 
 
                 switch (type)
@@ -159,7 +159,7 @@ namespace JALVETEC.Core.NDynamic
                         rnd = new Random();
                         for (int j = 0; j < 200; j++)
                         {
-                            var n = AddNode(new NVector3d(-15 + rnd.NextDouble()*10, 13 +rnd.NextDouble() * 5, 13 + rnd.NextDouble() * 5), NVector3d.Zero(), 1);
+                            AddNode(new NVector3d(-15 + rnd.NextDouble()*10, 13 +rnd.NextDouble() * 5, 13 + rnd.NextDouble() * 5), NVector3d.Zero(), 1);
                             
                         }
                         for (int i = 0; i < nodes.Count; i++)
@@ -185,8 +185,8 @@ namespace JALVETEC.Core.NDynamic
             public void InitGridXY(int rx, int ry, double x0, double y0, double x1, double y1, double z)
             {
                 double dx, dy;
-                dx = (x1 - x0) / (double)(rx - 1);
-                dy = (y1 - y0) / (double)(ry - 1);
+                dx = (x1 - x0) / (rx - 1);
+                dy = (y1 - y0) / (ry - 1);
                 int start = nodes.Count;
                 for (int j = 0; j < ry; j++)
                 {
@@ -215,11 +215,11 @@ namespace JALVETEC.Core.NDynamic
             public void InitThread(int rx, NVector3d p0, NVector3d p1)
             {
                 double dx;
-                dx = 1.0 / (double)(rx - 1);
+                dx = 1.0 / (rx - 1);
                 int start = nodes.Count;
                 for (int i = 0; i < rx; i++)
                 {
-                    Node n = AddNode(NVector3d.Plus(p0, NVector3d.Sub(p1,p0).Mult(i).Mult(dx)), NVector3d.Zero(), 1);
+                    AddNode(NVector3d.Plus(p0, NVector3d.Sub(p1,p0).Mult(i).Mult(dx)), NVector3d.Zero(), 1);
 
 
                 }
@@ -233,11 +233,11 @@ namespace JALVETEC.Core.NDynamic
             public void InitParticleLine( int rx, NVector3d p0, NVector3d p1)
             {
                 double dx;
-                dx = 1.0 / (double)(rx - 1);
+                dx = 1.0 / (rx - 1);
                 
                 for (int i = 0; i < rx; i++)
                 {
-                    Node n = AddNode(NVector3d.Plus(p0, NVector3d.Sub(p1, p0).Mult(i).Mult(dx)), NVector3d.Zero(), 1);
+                    AddNode(NVector3d.Plus(p0, NVector3d.Sub(p1, p0).Mult(i).Mult(dx)), NVector3d.Zero(), 1);
 
 
                 }
