@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 
-using JALVETEC.Core.NColor;
-
 namespace JALVETEC.Core.NColor
 {
     public class NColorBlending
@@ -18,7 +16,6 @@ namespace JALVETEC.Core.NColor
         public delegate double BlendingDelegate(double vA, double vB, double blend);
         public static Bitmap GetBlendingImgs(Bitmap a, Bitmap b ,BLENDING_MODE BlendingMode = BLENDING_MODE.SCREEN, double v = 0.5)
         {
-            Bitmap c = null;
             switch (BlendingMode)
             {
                 case BLENDING_MODE.BLENDING: return Blending(a, b, Blend, v);
@@ -39,7 +36,7 @@ namespace JALVETEC.Core.NColor
                 case BLENDING_MODE.DIFFERENCE: return Blending(a, b, Difference, v);
                 case BLENDING_MODE.EXCLUSION: return Blending(a, b, Exclusion, v);
             }
-            return c;
+            return null;
             
         }
         private static Bitmap Blending(Bitmap a, Bitmap b, BlendingDelegate Blend, double v)

@@ -220,7 +220,7 @@ namespace JALVETEC.Core.NColor
             double offset = c+b;
             
             for (int z = 0; z < 256; z++) {
-                double tmp = ((double)z)*contrast + offset;
+                double tmp = z*contrast + offset;
                 int lookUp = (int)(tmp < 0 ? 0 : tmp > 255 ? 255 : tmp);
                 LUT.Add(lookUp);
             }

@@ -64,8 +64,7 @@ namespace JALVETEC.Core.NIO
         /// <returns></returns>
         public static string[] GetCSV(string path)
         {
-            string[] allText = System.IO.File.ReadAllLines(path);
-            return allText;
+            return System.IO.File.ReadAllLines(path);
         }
     }
 }
