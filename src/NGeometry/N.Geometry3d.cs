@@ -1034,9 +1034,9 @@ namespace JALVETEC.Core.NGeometry
 
             // Subtracts attr from a copy rather than from this, so the caller keeps its
             // coordinates. Example: a squared distance of 4 with dVal 0.5 gives e^-2 ≈ 0.135.
-            var length = new NVector3d(x, y, z);
-            length.Sub(attr);
-            return Math.Exp(-dVal * length.SquareLength());
+            var offset = new NVector3d(x, y, z);
+            offset.Sub(attr);
+            return Math.Exp(-dVal * offset.SquareLength());
 
 
         }
