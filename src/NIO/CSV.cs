@@ -20,7 +20,7 @@ namespace JALVETEC.Core.NIO
         }
 
         /// <summary>
-        /// get string list from local cvs-file
+        /// get string list from local CSV file
         /// </summary>
         /// <param name="path"></param>
         /// <returns></returns>
@@ -58,7 +58,7 @@ namespace JALVETEC.Core.NIO
         
 
         /// <summary>
-        /// local cvs-file
+        /// local CSV file
         /// </summary>
         /// <param name="path"></param>
         /// <returns></returns>
